@@ -42,7 +42,7 @@ namespace Tests
 			}
 		}
 
-		private Form1 Open()
+		private void Open()
 		{
 			if ( m_Form != null )
 				m_Form.Dispose();
@@ -50,7 +50,6 @@ namespace Tests
 			m_Form = new Form1();
 			m_Form.Show();
 			Application.DoEvents();
-			return m_Form;
 		}
 
 		private T Find<T>( string name ) where T : Control
@@ -64,35 +63,30 @@ namespace Tests
 		private static List<string> Answer( DialogResult answer, Action action )
 		{
 			List<string> seen = new List<string>();
-			Timer timer = new Timer();
 
-			timer.Interval = 50;
-			timer.Tick += delegate
+			using ( Timer timer = new Timer() )
 			{
-				foreach ( Form form in Application.OpenForms )
+				timer.Interval = 50;
+				timer.Tick += delegate
 				{
-					if ( form.Modal )
+					foreach ( Form form in Application.OpenForms )
 					{
-						timer.Stop();
-						seen.Add( form.Text );
-						foreach ( FieldInfo field in form.GetType().GetFields( BindingFlags.Instance | BindingFlags.NonPublic ) )
-							if ( field.FieldType == typeof( string ) )
-								seen.Add( (string)field.GetValue( form ) );
-						form.DialogResult = answer;
-						return;
-					}
-				}
-			};
-			timer.Start();
+						if ( form.Modal )
+						{
+							timer.Stop();
 
-			try
-			{
+							// Mono's message box keeps its text in a field of its own.
+							foreach ( FieldInfo field in form.GetType().GetFields( BindingFlags.Instance | BindingFlags.NonPublic ) )
+								if ( field.FieldType == typeof( string ) )
+									seen.Add( (string)field.GetValue( form ) );
+
+							form.DialogResult = answer;
+							return;
+						}
+					}
+				};
+				timer.Start();
 				action();
-			}
-			finally
-			{
-				timer.Stop();
-				timer.Dispose();
 			}
 
 			return seen;
