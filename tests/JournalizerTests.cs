@@ -4,36 +4,17 @@ using System.Text;
 using Journalizer;
 using Xunit;
 
-[assembly: CollectionBehavior( DisableTestParallelization = true )]
-
 namespace Tests
 {
 	public class JournalizerTests
 	{
 		private static readonly string m_Journal = Path.Combine( AppContext.BaseDirectory, "Journal.mul" );
 
-		/// <summary>
-		/// Runs the program as a user does, with a line ready for its last ReadLine, and returns what it printed.
-		/// </summary>
 		private static string Export()
 		{
-			TextReader oldIn = Console.In;
-			TextWriter oldOut = Console.Out;
 			StringWriter output = new StringWriter();
 
-			Console.SetIn( new StringReader( Environment.NewLine ) );
-			Console.SetOut( output );
-
-			try
-			{
-				Exporter.Main( new string[0] );
-			}
-			finally
-			{
-				Console.SetIn( oldIn );
-				Console.SetOut( oldOut );
-			}
-
+			ConsoleRun.Run( () => Exporter.Main( new string[0] ), Environment.NewLine, output );
 			return output.ToString();
 		}
 
