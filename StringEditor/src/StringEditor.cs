@@ -33,16 +33,16 @@ namespace StringEditor
 
 		private void LoadStrings()
 		{
-			string str = Path.Combine( Application.StartupPath, "Strings.mul" );
+			string path = Path.Combine( Application.StartupPath, "Strings.mul" );
 
 			lvwList.Items.Clear();
 
-			if ( File.Exists( str ) )
+			if ( File.Exists( path ) )
 			{
 				// File layout: Int32 entry count, then for each entry an Int32 byte length and
 				// UTF-8 name bytes, then an Int32 byte length and UTF-8 text bytes. SaveStrings
 				// writes the same order.
-				BinaryReader bin = new BinaryReader( File.OpenRead( str ) );
+				BinaryReader bin = new BinaryReader( File.OpenRead( path ) );
 				int count = bin.ReadInt32();
 
 				m_Entries = new ArrayList( count );
@@ -80,10 +80,10 @@ namespace StringEditor
 
 		private void SaveStrings()
 		{
-			string str = Path.Combine( Application.StartupPath, "Strings.mul" );
+			string path = Path.Combine( Application.StartupPath, "Strings.mul" );
 
 			// FileMode.Create truncates any existing file, so every save rewrites the whole list.
-			BinaryWriter bin = new BinaryWriter( File.Open( str, FileMode.Create, FileAccess.Write ) );
+			BinaryWriter bin = new BinaryWriter( File.Open( path, FileMode.Create, FileAccess.Write ) );
 
 			int count = m_Entries.Count;
 
