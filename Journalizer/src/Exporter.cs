@@ -40,7 +40,6 @@ namespace Journalizer
 						// The first Int32 is the entry count; zero entries yields a page with an
 						// empty body, and a negative count skips the loop.
 						int count = bin.ReadInt32();
-						Encoding enc = Encoding.UTF8;
 
 						for ( int i = 0; i < count; i++ )
 						{
@@ -55,7 +54,7 @@ namespace Journalizer
 							int color = bin.ReadInt32();
 							int length = bin.ReadInt32();
 
-							string text = enc.GetString( bin.ReadBytes( length ) );
+							string text = Encoding.UTF8.GetString( bin.ReadBytes( length ) );
 
 							sw.Write( "      <font color=\"#" );
 							// "X6" gives at least six hex digits, so a colour of 255 becomes

@@ -95,16 +95,12 @@ namespace StringEditor
 
 				byte[] name = System.Text.Encoding.UTF8.GetBytes( entry.Name );
 
-				int length = name.Length;
-
-				bin.Write( length );
+				bin.Write( name.Length );
 				bin.Write( name );
 
 				byte[] text = System.Text.Encoding.UTF8.GetBytes( entry.Text );
 
-				length = text.Length;
-
-				bin.Write( length );
+				bin.Write( text.Length );
 				bin.Write( text );
 			}
 
